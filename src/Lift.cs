@@ -63,19 +63,19 @@ public class Lift : MonoBehaviour
                 // A moves toward world +x, D toward world -x, only one direction per frame due to
                 // the else-if chain.
                 parent.transform.Translate(2f * Time.deltaTime, 0, 0, Space.World);
-                // Clamps only when both x and z are past the limits, then snaps both coordinates
-                // to that corner.
-                if (parent.gameObject.transform.position.x < 0.97f && parent.gameObject.transform.position.z < -1.77f) {
-                    parent.gameObject.transform.position = new Vector3(0.97f, parent.gameObject.transform.position.y, -1.77f);
+                // x is clamped to at most 8.43.
+                if (parent.gameObject.transform.position.x > 8.43f) {
+                    parent.gameObject.transform.position = new Vector3(8.43f, parent.gameObject.transform.position.y, parent.gameObject.transform.position.z);
                 }
             }
             // right
             else if (Input.GetKey(KeyCode.D))
             {
                 parent.transform.Translate(-2f * Time.deltaTime, 0, 0, Space.World);
-                if (parent.gameObject.transform.position.x > 8.43f && parent.gameObject.transform.position.z > 5.7f)
+                // x is clamped to at least 0.97.
+                if (parent.gameObject.transform.position.x < 0.97f)
                 {
-                    parent.gameObject.transform.position = new Vector3(8.43f, parent.gameObject.transform.position.y, 5.7f);
+                    parent.gameObject.transform.position = new Vector3(0.97f, parent.gameObject.transform.position.y, parent.gameObject.transform.position.z);
                 }
             }
         }

@@ -119,6 +119,10 @@ public class JobTests
         Assert.Equal("(6.00, 1.00, 0.00)", At("gem"));
         Play("hold A 1", "hold D 0.5");
         Assert.Equal("(7.00, 1.00, 0.00)", At("gem"));
+        Play("hold A 1");
+        Assert.Equal("(8.43, 1.00, 0.00)", At("gem"));
+        Play("hold D 4");
+        Assert.Equal("(0.97, 1.00, 0.00)", At("gem"));
         Play("press Space");
         Assert.Equal("(4.00, 1.00, -3.00)", At("gem"));
         Assert.Equal("(0.00, 0.00, 0.00)", Find("gem").transform.eulerAngles.ToString());
