@@ -1,4 +1,4 @@
-// One short test a job of shared/JOBS.md, then the rules that the jobs rest on; each plays the start's own
+// One short test for each thing a player does, then the rules those rest on; each plays the start's own
 // scenes through the stand-in's loop, as typed commands.
 using System;
 using System.IO;
